@@ -4,7 +4,6 @@ using System.Collections;
 using UnityEngine;
 
 using Engine;
-using Engine.Extensions;
 
 public class FBFriendCell : MonoBehaviour
 {

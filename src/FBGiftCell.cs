@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using Engine;
-using Engine.Notifications;
 
 /// <summary>
 /// Displays a gift ready to be requested by the FB user
