@@ -49,9 +49,7 @@ public class FBGiftCell : MonoBehaviour
 		}
 
 		if (friend != null) {
-			var pic = friend.ImageUrl;
-
-			StartCoroutine (LoadProfilePic(pic,
+			StartCoroutine (LoadProfilePic(friend.ImageUrl,
 			                               (Texture2D t) => {
 				if (t == null) {
 					Debug.LogError("Bad texture from profile pic");
