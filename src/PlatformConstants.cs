@@ -92,8 +92,7 @@ public class PlatformConstants {
     });
 		
 	/// <summary>
-	/// The sale price is 1199 against a regular price of 1999, which is 40 percent off. Every sale
-	/// package in this file follows the same ratio.
+	/// The sale price is 1199 against a regular price of 1999, which is 40 percent off.
 	/// </summary>
 	private static SalePackage saleForty1199 =
 		new SalePackage(APP_PREFIX + "_credits_900000_1199_sale40off", 900000, // Base
